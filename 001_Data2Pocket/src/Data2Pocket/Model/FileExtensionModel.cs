@@ -8,5 +8,6 @@ namespace Data2Pocket.Model
         public string Name { get; set; }
         public ICommand Command { get; set; }
         public Style Style { get; set; }
+        public bool IsAdded { get; set; }
     }
 }

@@ -23,6 +23,12 @@ namespace Data2Pocket.View.Views
 
         private void InitAnimations()
         {
+            var animation = new DoubleAnimation(1, 0.2, new Duration(System.TimeSpan.FromSeconds(1)))
+            {
+                AutoReverse = true,
+                RepeatBehavior = RepeatBehavior.Forever
+            };
+            TransferIcon.BeginAnimation(OpacityProperty, animation);
         }
     }
 }

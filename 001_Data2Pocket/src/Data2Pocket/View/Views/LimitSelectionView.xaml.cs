@@ -20,6 +20,7 @@ namespace Data2Pocket.View.Views
 
         private void ComboBox_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
+            ((MainViewModel)DataContext).Settings.DateMode = (ViewModel.ViewModels.DateMode)((ComboBox)sender).SelectedIndex;
         }
     }
 }
