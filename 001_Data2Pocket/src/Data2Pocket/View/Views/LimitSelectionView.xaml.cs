@@ -20,7 +20,12 @@ namespace Data2Pocket.View.Views
 
         private void ComboBox_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            ((MainViewModel)DataContext).Settings.DateMode = (ViewModel.ViewModels.DateMode)((ComboBox)sender).SelectedIndex;
+            // A view taken off the window loses its DataContext, and its binding clears the selection.
+            var index = ((ComboBox)sender).SelectedIndex;
+            if (DataContext is MainViewModel viewModel && index >= 0)
+            {
+                viewModel.Settings.DateMode = (ViewModel.ViewModels.DateMode)index;
+            }
         }
     }
 }
