@@ -241,7 +241,7 @@ namespace Data2Pocket.AbApi.Handlers
 
             foreach (var file in directory.GetFiles())
             {
-                if (!file.FullName.Equals(itemData.FileDestination))
+                if (!file.FullName.Equals(Path.GetFullPath(itemData.FileDestination)))
                 {
                     file.Delete();
                 }
