@@ -118,6 +118,17 @@ namespace Data2Pocket.Tests
         }
 
         [Fact]
+        public void CorruptZipIsNotReportedAsReady()
+        {
+            _zip = new byte[] { 1, 2, 3 };
+
+            Execute(_address + "update.zip", "Successfully downloaded");
+
+            Assert.True(Logged("Could not unzip"));
+            Assert.False(Logged("ready to be installed"));
+        }
+
+        [Fact]
         public void MissingUpdateUnreachableServerAndOtherSchemeAreRefused()
         {
             Execute(_address + "missing.zip", "Could not find the update");

@@ -36,10 +36,10 @@ namespace Data2Pocket.AbApi.Handlers
 
                     if (!string.IsNullOrWhiteSpace(_stateFileName))
                     {
-                        var filePath = Path.Combine(_downloadDirectory, _stateFileName);
+                        var filePath = Path.Combine(_downloadDirectory, "setup" + Path.GetExtension(_stateFileName));
                         if (File.Exists(filePath))
                         {
-                            Logger?.Info($"To be downloaded file \"{_stateFileName}\" already exists. Deleting file now");
+                            Logger?.Info($"To be downloaded file \"{Path.GetFileName(filePath)}\" already exists. Deleting file now");
                             File.Delete(filePath);
                         }
                     }
@@ -86,9 +86,10 @@ namespace Data2Pocket.AbApi.Handlers
                         // delete state file
                         File.Delete(downloadStateFile);
 
-                        UnzipFile(sender.DownloadData);
-
-                        AbDefault.Helper.UpdateMessageHelper.ShowUpdateAvailable(_appName, null, Logger);
+                        if (UnzipFile(sender.DownloadData))
+                        {
+                            AbDefault.Helper.UpdateMessageHelper.ShowUpdateAvailable(_appName, null, Logger);
+                        }
 
                         Logger?.Info("Successfully downloaded file for " + _appName + " " + _version + ". File: " + sender.DownloadData?.FileName);
                         break;
@@ -106,12 +107,12 @@ namespace Data2Pocket.AbApi.Handlers
             _downloadItem.DownloadAsync();
         }
 
-        private void UnzipFile(DownloadItemData itemData)
+        private bool UnzipFile(DownloadItemData itemData)
         {
             // only unzip zip archives
             if (!itemData.FileName.EndsWith(".zip"))
             {
-                return;
+                return true;
             }
 
             // delete old files in Download folder
@@ -156,6 +157,7 @@ namespace Data2Pocket.AbApi.Handlers
                 {
                     Logger?.Error("Invalid extraction of download: " + itemData.FileName);
                     CleanDownloadDirectory(itemData);
+                    successful = false;
                 }
 
                 // delete zip archive
@@ -168,7 +170,11 @@ namespace Data2Pocket.AbApi.Handlers
                     Logger.Error("Could not unzip " + itemData.FileDestination);
                     Logger.Error(ex);
                 }
+
+                successful = false;
             }
+
+            return successful;
         }
 
         private static string GetEntryDestination(string baseDirectory, string entryPath)
