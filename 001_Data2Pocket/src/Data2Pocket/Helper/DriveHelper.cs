@@ -42,8 +42,7 @@ namespace Data2Pocket.Helper
                                 {
                                     // The WMI DriveType number is cast straight onto the enum, so
                                     // the enum order must match it.
-                                    int id = System.Convert.ToInt32(driveType);
-                                    drive.DriveType = (Model.DriveType)id;
+                                    drive.DriveType = (DriveType)System.Convert.ToInt32(driveType);
                                 }
 
                                 if (drive.DriveType == DriveType.RemovableDisk)
