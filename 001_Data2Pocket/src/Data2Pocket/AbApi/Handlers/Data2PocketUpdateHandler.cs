@@ -21,8 +21,7 @@ namespace Data2Pocket.AbApi.Handlers
         {
             var eventData = Data.Data;
             var url = (string)eventData["url"];
-            var version = (string)eventData["version"];
-            _version = version;
+            _version = (string)eventData["version"];
             _appName = Data.AppName;
             _downloadDirectory = Path.Combine(ApplicationPathHelper.GetApplicationPath(), @"..\Download");
 
